@@ -296,7 +296,7 @@ public class SoomEvents : MonoBehaviour
     /// Reports whether the current slot is the first (min) or last owned slot of a category, so
     /// browsing buttons can be limited.
     /// </summary>
-    public bool GetEdge(int list, bool min)
+    public bool GetEdge(int list, bool min = true)
     {
         if (!min)
         {
@@ -352,7 +352,7 @@ public class SoomEvents : MonoBehaviour
     /// Steps past null slots to the next owned item; if none lies in that direction, the index runs
     /// to the array end and a null can be returned.
     /// </summary>
-    public string GetNext(int list, bool left)
+    public string GetNext(int list, bool left = true)
     {
         if (left)
         {
