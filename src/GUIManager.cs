@@ -180,7 +180,7 @@ public class GUIManager : MonoBehaviour {
             }
             else
             {
-                if (soom.GetEdge(0, false))  selButtons[0].localScale = -Vector3.one;
+                if (!soom.GetEdge(0, true)) selButtons[0].localScale = -Vector3.one;
                 selButtons[1].localScale = Vector3.one;
             }
         }
@@ -202,7 +202,7 @@ public class GUIManager : MonoBehaviour {
             }
             else
             {
-                if (soom.GetEdge(1, false)) selButtons[2].localScale = -Vector3.one;
+                if (!soom.GetEdge(1, true)) selButtons[2].localScale = -Vector3.one;
                 selButtons[3].localScale = Vector3.one;
             }
         }
@@ -224,7 +224,7 @@ public class GUIManager : MonoBehaviour {
             }
             else
             {
-                if (soom.GetEdge(2, false)) selButtons[4].localScale = -Vector3.one;
+                if (!soom.GetEdge(2, true)) selButtons[4].localScale = -Vector3.one;
                 selButtons[5].localScale = Vector3.one;
             }
         }

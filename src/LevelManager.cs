@@ -125,7 +125,9 @@ public class LevelManager: MonoBehaviour
 		for (int i = 0; i < levels.Count; i++) 
 		{
 			levels[i].lastTrain = null;
-			levels[i].SetSprite(levelSprites[i]);
+			// InitLevel gave levelSprites[k] to the k-th level it made, and levels is that list
+			// reversed.
+			levels[i].SetSprite(levelSprites[levels.Count - 1 - i]);
 		}
 	}
 

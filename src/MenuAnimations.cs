@@ -7,14 +7,14 @@ using UnityEngine.UI;
 public class MenuAnimations : MonoBehaviour 
 {
 	public Button[] extraButtons;
-	Transform[] extraButtonPos;
+	Vector3[] extraButtonPos;
 
 	void Start () {
-		extraButtonPos = new Transform[extraButtons.Length];
+		extraButtonPos = new Vector3[extraButtons.Length];
 		for(int i =0; i<extraButtons.Length; i++)
 		{
-			// These are Transform references, not snapshots of positions.
-			extraButtonPos[i] = extraButtons[i].transform;
+			// Snapshots of where each button stands, for the pop to return to.
+			extraButtonPos[i] = extraButtons[i].transform.position;
 		}
 	}
 
@@ -30,7 +30,7 @@ public class MenuAnimations : MonoBehaviour
 		yield return new WaitForSeconds(0.1f);
 
 		// Button 0 is the anchor and stays put. The others are stacked on it and then tweened over
-		// 0.5 s.
+		// 0.5 s back to where they stood.
 		Transform temp = extraButtons[0].transform;
 
 		for(int i =1; i<extraButtons.Length; i++)
@@ -40,8 +40,8 @@ public class MenuAnimations : MonoBehaviour
 
 		for(int i =1; i<extraButtons.Length; i++)
 		{
-			Debug.Log (extraButtonPos[i].transform.position);
-			GoKitLite.instance.positionFrom(extraButtons[i].transform, 0.5f,extraButtonPos[i].transform.position, true).setEaseType(EaseType.CubicIn);
+			Debug.Log (extraButtonPos[i]);
+			GoKitLite.instance.positionTo(extraButtons[i].transform, 0.5f,extraButtonPos[i]).setEaseType(EaseType.CubicIn);
 		}
 	}
 

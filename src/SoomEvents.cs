@@ -266,9 +266,9 @@ public class SoomEvents : MonoBehaviour
             currIndex[cat] = item;
             Player.instance.GetPlayerGear().SetNewSprite(stringItems[cat][item]);
             SetMaxIndex();
+            currNumItems++;
             GUIManager.instance.UpdateSelection();
             isUpdated = true;
-            currNumItems++;
         }
         else
         {

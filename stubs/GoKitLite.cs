@@ -51,17 +51,6 @@ namespace Prime31.GoKitLite
             return Add(new Tween(trans, TweenType.Position, duration, targetPosition, false));
         }
 
-        /// <summary>
-        /// Puts the transform at the given position (or that far from where it is, when relative)
-        /// and tweens it back to where it stood.
-        /// </summary>
-        public Tween positionFrom(Transform trans, float duration, Vector3 fromPosition, bool isRelative)
-        {
-            Vector3 standing = trans.position;
-            trans.position = isRelative ? standing + fromPosition : fromPosition;
-            return positionTo(trans, duration, standing);
-        }
-
         Tween Add(Tween tween)
         {
             tweens.Add(tween);
