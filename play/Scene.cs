@@ -185,6 +185,11 @@ public static class Scene
         return button;
     }
 
+    public static Button ButtonOf(string command)
+    {
+        return entries.First(e => e.command == command).button;
+    }
+
     /// <summary>
     /// Shown: on the screen on show, turned on and not scaled to nothing.
     /// </summary>
