@@ -242,7 +242,7 @@ public static class Scene
             if (Math.Abs(Player.instance.position.y - level.JumpPoint.y) < 0.1f) things.Add("rider");
             if (level.warnSign.GetComponent<SpriteRenderer>().enabled) things.Add("WARNING");
             foreach (GameObject train in ObjectPool.instance.TrainPool.Where(t => t.activeSelf && OnLane(t, level)))
-                things.Add("train of " + train.transform.childCount + " cars at x " + X(train));
+                things.Add("train (head and " + train.transform.childCount + " cars) at x " + X(train));
             foreach (GameObject coin in ObjectPool.instance.CoinPool.Where(c => c.activeSelf && OnLane(c, level)))
                 things.Add("coin at x " + X(coin));
             text.AppendLine("lane " + (i + 1) + " (" + Name(level.transform.GetChild(0).GetChild(0).GetComponent<SpriteRenderer>()) + "): " + string.Join(", ", things));

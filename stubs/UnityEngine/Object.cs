@@ -35,11 +35,6 @@ namespace UnityEngine
             go.Destroyed();
             Engine.Refresh(go);
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     public class GameObject : Object

@@ -43,14 +43,13 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Remembers what it played and prints what would be heard.
+    /// Prints what would be heard.
     /// </summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool loop;
         public float volume = 1;
-        public readonly List<string> played = new List<string>();
 
         public bool isPlaying { get; private set; }
 
@@ -72,7 +71,6 @@ namespace UnityEngine
 
         void Heard(AudioClip played)
         {
-            this.played.Add(played.name);
             if (volume > 0) Console.WriteLine("sound: " + played.name);
         }
     }
