@@ -72,8 +72,7 @@ public static class Scene
             gui.selButtons[i] = MakeButton(ids[i], i % 2 == 0 ? -3 : 3, 1 - i / 2, "Selection", () => GUIManager.instance.Select(id)).transform;
         }
 
-        MenuLinks links = Add<MenuLinks>("menu");
-        menu = links.gameObject.AddComponent<Animator>();
+        menu = Add<MenuLinks>("menu").gameObject.AddComponent<Animator>();
         MakeButton("play", 0, -1, "Begin", () => AudioManager.instance.Bike(), () => MenuLinks.instance.PlayGame());
         gui.bikeButton = MakeButton("select", -3, -1, "Begin", () => MenuLinks.instance.SelectBike());
         MakeButton("no-ads", 3, -1, "Begin", () => MenuLinks.instance.BuyNoAds());
