@@ -14,7 +14,7 @@ using Xunit;
 /// </summary>
 static class Host
 {
-    static readonly string prefs = Path.Combine(Path.GetTempPath(), "mindswipe-tests-" + Environment.ProcessId + ".txt");
+    static readonly string prefs = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".txt");
     static StringWriter output;
 
     /// <summary>
