@@ -16,14 +16,14 @@ namespace UnityEngine
         public bool enabled = true;
 
         /// <summary>
-        /// The sprite's size times the scale, centred on the object; size zero with no sprite.
+        /// The sprite's size times the scale; zero with no sprite.
         /// </summary>
         public Bounds bounds
         {
             get
             {
                 Vector3 s = sprite == null ? Vector3.zero : sprite.size, scale = transform.lossyScale;
-                return new Bounds(transform.position, new Vector3(Math.Abs(s.x * scale.x), Math.Abs(s.y * scale.y), 0));
+                return new Bounds { size = new Vector3(Math.Abs(s.x * scale.x), Math.Abs(s.y * scale.y), 0) };
             }
         }
     }
