@@ -72,7 +72,7 @@ public class GUIManager : MonoBehaviour {
 
 	public void UpdateCoins(int num){
 
-		// Shakes the score text 0.3 right, then to 0.3 left of where it started.
+		// Shakes the score text 0.3 right, then to 0.3 left of where it started, then back.
 		Vector3 startPos = scoreText.transform.position;
 		Vector3 startPos_add = startPos;
 		Vector3 startPos_back = startPos;
@@ -80,7 +80,8 @@ public class GUIManager : MonoBehaviour {
 		startPos_add.x += 0.3f; 
 
 		GoKitLite.instance.positionTo(scoreText.transform,0.2f,startPos_add).setEaseType(EaseType.QuadOut)
-			.next(GoKitLite.TweenType.Position,0.2f,startPos_back).setEaseType(EaseType.QuadOut);
+			.next(GoKitLite.TweenType.Position,0.2f,startPos_back).setEaseType(EaseType.QuadOut)
+			.next(GoKitLite.TweenType.Position,0.2f,startPos).setEaseType(EaseType.QuadOut);
 		
 		
 
@@ -143,7 +144,7 @@ public class GUIManager : MonoBehaviour {
     public void RandomGear()
     {
         // Helmet, bike and tires are each drawn from their own slot, 0, 1 and 2.
-        if (SoomEvents.instance.GetItemsNum()[0] != 0 || SoomEvents.instance.GetItemsNum()[0] != 3)
+        if (SoomEvents.instance.GetItemsNum()[0] != 0 && SoomEvents.instance.GetItemsNum()[0] != 3)
         {
             PlayerGear gear = Player.instance.GetPlayerGear();
 
@@ -278,15 +279,15 @@ public class GUIManager : MonoBehaviour {
             {
                 // Clears the stop flag so the new blink loop is allowed to run.
                 done = false;
-                StartCoroutine(BlinkButton());
+                StartCoroutine("BlinkButton");
             }
         }
         else
         {
-            // The loop reads this flag each cycle, so setting it ends the blink after the current
-            // wait.
+            // Stopping by name ends every blink loop at once, so the button is set back to white.
             done = true;
             StopCoroutine("BlinkButton");
+            bikeButton.image.color = Color.white;
         }
     }
 

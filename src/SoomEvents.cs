@@ -450,6 +450,7 @@ public class SoomEvents : MonoBehaviour
     public void FunctionCall()
     {
         SetItemIds(false);
+        SetMaxIndex();
     }
 
     public int GetGiftAmount()

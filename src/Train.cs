@@ -19,7 +19,7 @@ public class Train : Body2dEntity {
 
 		switch(TrainType){
 		case Type.slow: 
-			speed = Random.Range(6f,7f); cSprite = ResourcesManager.instance.GetSprite(Constants.TrainNameSet[0]); bSprite = ResourcesManager.instance.GetSprite(Constants.TrainBodyNameSet[0]);
+			speed = Random.Range(4f,5f); cSprite = ResourcesManager.instance.GetSprite(Constants.TrainNameSet[0]); bSprite = ResourcesManager.instance.GetSprite(Constants.TrainBodyNameSet[0]);
 			break;
 		case Type.normal: 
 			speed = Random.Range(6f,7f); cSprite = ResourcesManager.instance.GetSprite(Constants.TrainNameSet[1]); bSprite = ResourcesManager.instance.GetSprite(Constants.TrainBodyNameSet[1]);

@@ -104,7 +104,7 @@ public class JobTests
             Train train = t.GetComponent<Train>();
             Assert.InRange(t.transform.childCount, 1, 3);
             Assert.Contains(train.spRenderer.sprite.name, Constants.TrainNameSet);
-            Assert.InRange(-train.body2d.velocity.x, 6, 9);
+            Assert.InRange(-train.body2d.velocity.x, 4 + 2 * (int)train.TrainType, 5 + 2 * (int)train.TrainType);
         });
     }
 
@@ -153,10 +153,14 @@ public class JobTests
     public void Coins_RidingIntoOneTakesItIntoTheStore()
     {
         Start();
+        Wait(0.7f);
+        Vector3 place = Gui.scoreText.transform.position;
         Scene.Tap("play");
         for (int i = 0; i < 40 && StoreInventory.GetItemBalance("coins") == 0; i++) Dodge(1);
         Assert.Equal(1, StoreInventory.GetItemBalance("coins"));
         Assert.Equal("1", Gui.coinText.text);
+        Wait(0.7f);
+        Assert.Equal(place, Gui.scoreText.transform.position);
         Assert.Contains("sound: ching", Said);
     }
 
