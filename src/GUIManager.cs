@@ -279,6 +279,7 @@ public class GUIManager : MonoBehaviour {
             {
                 // Clears the stop flag so the new blink loop is allowed to run.
                 done = false;
+                StopCoroutine("BlinkButton");
                 StartCoroutine("BlinkButton");
             }
         }
