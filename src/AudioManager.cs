@@ -38,9 +38,9 @@ public class AudioManager : MonoBehaviour {
 
 	public void LoadTheAudio() {
 		// Music holds 0 or 1 and is used directly as the volume.
-		int MUSIC = PlayerPrefs.GetInt ("Music");
-		GUIManager.instance.UpdateVolume (MUSIC);
-		ChangeVolume (MUSIC);
+		int volume = PlayerPrefs.GetInt ("Music");
+		GUIManager.instance.UpdateVolume (volume);
+		ChangeVolume (volume);
 	}
 
 	/// <summary>

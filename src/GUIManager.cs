@@ -95,9 +95,9 @@ public class GUIManager : MonoBehaviour {
     public void UpdateItemNum()
     {
         //get items possession lv from [0] = owned fully. [1] = total number of items
-        int[] buffTable = SoomEvents.instance.GetItemsNum(); 
+        int[] itemCounts = SoomEvents.instance.GetItemsNum(); 
 
-        itemText.text = buffTable[0] + "/" + buffTable[1];
+        itemText.text = itemCounts[0] + "/" + itemCounts[1];
     }
 
     public void UpdateVolume(int id)
@@ -239,8 +239,8 @@ public class GUIManager : MonoBehaviour {
 
     public void SelectionScreen()
     {
-        // FunctionCall runs before the counts and arrows are read from SoomEvents.
-        SoomEvents.instance.FunctionCall();
+        // RefreshItems runs before the counts and arrows are read from SoomEvents.
+        SoomEvents.instance.RefreshItems();
         UpdateItemNum();
         ChangeArrows();
         // The reward button only shows when a rewarded ad is loaded at the time the screen opens.
@@ -270,9 +270,9 @@ public class GUIManager : MonoBehaviour {
         giftButton.transform.FindChild("Text").GetComponent<Text>().text = "+" + SoomEvents.instance.GetGiftAmount();
     }
 
-    public void DoStuff(bool doIt)
+    public void SetBikeButtonBlink(bool blink)
     {
-        if (doIt)
+        if (blink)
         {
             // Blinking starts only when there are at least 100 coins.
             if (SoomEvents.instance.coins >= 100)

@@ -23,7 +23,7 @@ public class Level: Entity
 		get{return _boxCollider2d; }
 	}
 
-	private ScrollBg scollBg;
+	private ScrollBg scrollBg;
 	public Train lastTrain;
 
     public Warning warnSign;
@@ -35,7 +35,7 @@ public class Level: Entity
 		// Child order is fixed: child 1 must hold the Warning, and child 0 must have two children
 		// with SpriteRenderers.
 		warnSign = transform.GetChild(1).GetComponent<Warning> ();
-		scollBg = GetComponent<ScrollBg> ();
+		scrollBg = GetComponent<ScrollBg> ();
 	}
 
 	public void Init()

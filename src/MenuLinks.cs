@@ -12,7 +12,7 @@ public class MenuLinks : MonoBehaviour
 		/// <summary>
 		/// Counts PlayGame calls this session. 0 means the first play, which shows the tutorial.
 		/// </summary>
-		int firstTime = 0;
+		int playCount = 0;
 
 		void Awake()
 		{
@@ -30,7 +30,7 @@ public class MenuLinks : MonoBehaviour
 		{
 				anim.SetTrigger ("Start");
 			// Later plays start right away. The first one goes through WaitAndPlay.
-			if(firstTime > 0)
+			if(playCount > 0)
 			{
 				Generator.instance.Begin ();
 				GUIManager.instance.UpdateScore (0);
@@ -38,10 +38,10 @@ public class MenuLinks : MonoBehaviour
 			} else StartCoroutine("WaitAndPlay");
 
 			// This is incremented after the check so the first call sees 0.
-			firstTime++;
+			playCount++;
 
 
-				GUIManager.instance.DoStuff (false);
+				GUIManager.instance.SetBikeButtonBlink (false);
 				Ads.instance.LogScreen ("Playing");
 		}
 
@@ -67,9 +67,9 @@ public class MenuLinks : MonoBehaviour
 
 		public void EndGame()
 		{
-			// firstTime equals the number of plays so far, so a gift is set up after the 1st, 10th
+			// playCount equals the number of plays so far, so a gift is set up after the 1st, 10th
 			// and 30th plays only.
-			if (firstTime == 1 || firstTime == 10 || firstTime == 30)
+			if (playCount == 1 || playCount == 10 || playCount == 30)
 			{
 				GUIManager.instance.SetUpGift();
 			}
@@ -87,7 +87,7 @@ public class MenuLinks : MonoBehaviour
 		{
 				anim.SetTrigger ("Begin");
 				GM.instance.RestartGame ();
-				GUIManager.instance.DoStuff(true);
+				GUIManager.instance.SetBikeButtonBlink(true);
 				Ads.instance.LogScreen("Restarting");
 		}
 

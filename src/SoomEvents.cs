@@ -95,7 +95,7 @@ public class SoomEvents : MonoBehaviour
         }
         Ads.instance.Init();
 
-        GUIManager.instance.DoStuff(true);
+        GUIManager.instance.SetBikeButtonBlink(true);
     }
 
 
@@ -206,11 +206,11 @@ public class SoomEvents : MonoBehaviour
         // 100 coins is the threshold that switches the GUI state between true and false.
         if (coins >= 100)
         {
-            GUIManager.instance.DoStuff(true);
+            GUIManager.instance.SetBikeButtonBlink(true);
         }
         else
         {
-            GUIManager.instance.DoStuff(false);
+            GUIManager.instance.SetBikeButtonBlink(false);
         }
     }
 
@@ -247,22 +247,22 @@ public class SoomEvents : MonoBehaviour
     {
         int cat = UnityEngine.Random.Range(0, StoreInfo.Categories.Count);
         int item = UnityEngine.Random.Range(0, StoreInfo.Categories[cat].GoodItemIds.Count);
-        string idd = StoreInfo.Categories[cat].GoodItemIds[item];
+        string itemId = StoreInfo.Categories[cat].GoodItemIds[item];
         // For example with 12 goods and 5 owned, the loop keeps drawing until it lands on one of
         // the 7 unowned ones.
-        while (StoreInventory.GetItemBalance(idd) > 0 && currNumItems < numOfItems && currNumItems != 0)
+        while (StoreInventory.GetItemBalance(itemId) > 0 && currNumItems < numOfItems && currNumItems != 0)
         {
             cat = UnityEngine.Random.Range(0, StoreInfo.Categories.Count);
             item = UnityEngine.Random.Range(0, StoreInfo.Categories[cat].GoodItemIds.Count);
-            idd = StoreInfo.Categories[cat].GoodItemIds[item];
+            itemId = StoreInfo.Categories[cat].GoodItemIds[item];
         }
-        if (StoreInventory.CanAfford(idd))
+        if (StoreInventory.CanAfford(itemId))
         {
             StoreInventory.BuyItem(StoreInfo.Categories[cat].GoodItemIds[item]);
             StoreInventory.EquipVirtualGood(StoreInfo.Categories[cat].GoodItemIds[item]);
             // The new item fills its slot, becomes the current one and may raise maxIndex, so
             // browsing can reach it at once.
-            stringItems[cat][item] = idd;
+            stringItems[cat][item] = itemId;
             currIndex[cat] = item;
             Player.instance.GetPlayerGear().SetNewSprite(stringItems[cat][item]);
             SetMaxIndex();
@@ -447,7 +447,7 @@ public class SoomEvents : MonoBehaviour
 
 
     //simple caller function to account outside
-    public void FunctionCall()
+    public void RefreshItems()
     {
         SetItemIds(false);
         SetMaxIndex();
