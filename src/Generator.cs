@@ -16,7 +16,7 @@ public class Generator : MonoBehaviour {
 
 	public void Begin() {
 		timer = 0;
-		coolDown = Random.Range(1f, 2f);
+		coolDown = Random.Range(Constants.TRAIN_GEN_COOLDOWN_MIN, Constants.TRAIN_GEN_COOLDOWN_MAX);
 		isGenerating = true;
 		// Started by name so that Stop can end it by name.
 		StartCoroutine("GenerateCoins");	
@@ -69,7 +69,7 @@ public class Generator : MonoBehaviour {
 			int score = ScoreManager.instance.GetScore();
 			// score/1000 is integer division, so the range shrinks only in whole seconds: score
 			// 999 keeps 1–2 s, score 1500 gives 0–1 s.
-			coolDown = Random.Range(1f-(score/1000), 2f-(score/1000));
+			coolDown = Random.Range(Constants.TRAIN_GEN_COOLDOWN_MIN-(score/1000), Constants.TRAIN_GEN_COOLDOWN_MAX-(score/1000));
 			
 			level.lastTrain = train;
 		} 
@@ -79,7 +79,7 @@ public class Generator : MonoBehaviour {
 		Level[] levels = LevelManager.instance.GetLevels();
 		while (isGenerating) {
 			// Integer overload, so the wait is a whole 1 to 4 seconds.
-			yield return new WaitForSeconds(Random.Range(1, 5));
+			yield return new WaitForSeconds(Random.Range(Constants.COIN_GEN_MIN, Constants.COIN_GEN_MAX));
 			GameObject obj = ObjectPool.GetPooledObj(ObjectPool.instance.CoinPool);
 			Coin coin = obj.GetComponent<Coin>();
 			

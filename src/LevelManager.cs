@@ -63,7 +63,7 @@ public class LevelManager: MonoBehaviour
 
 			// The first level created is the top one. With HEIGHT_HALF 5, sprite_height 2 and
 			// levelAmt 4, the y values for i = 4..1 are 3.5, 1.5, -0.5 and -2.5.
-			pos.Set (0, CameraController.instance.HEIGHT_HALF - 0.5f
+			pos.Set (0, CameraController.instance.HEIGHT_HALF - Constants.TOP_OFFSET
 				- (level.sprite_height * (levelAmt - i) + level.sprite_height / 2)); 
 			level.SetPosition (pos);
 			// Init reads position, so it must follow SetPosition.

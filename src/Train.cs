@@ -22,10 +22,10 @@ public class Train : Body2dEntity {
 			speed = Random.Range(4f,5f); cSprite = ResourcesManager.instance.GetSprite(Constants.TrainNameSet[0]); bSprite = ResourcesManager.instance.GetSprite(Constants.TrainBodyNameSet[0]);
 			break;
 		case Type.normal: 
-			speed = Random.Range(6f,7f); cSprite = ResourcesManager.instance.GetSprite(Constants.TrainNameSet[1]); bSprite = ResourcesManager.instance.GetSprite(Constants.TrainBodyNameSet[1]);
+			speed = Random.Range(Constants.NORMAL_TRAIN_SPEED_MIN,Constants.NORMAL_TRAIN_SPEED_MAX); cSprite = ResourcesManager.instance.GetSprite(Constants.TrainNameSet[1]); bSprite = ResourcesManager.instance.GetSprite(Constants.TrainBodyNameSet[1]);
 			break;
 		case Type.fast: 
-			speed = Random.Range(8f,9f); cSprite = ResourcesManager.instance.GetSprite(Constants.TrainNameSet[2]); bSprite = ResourcesManager.instance.GetSprite(Constants.TrainBodyNameSet[2]);
+			speed = Random.Range(Constants.FAST_TRAIN_SPEED_MIN,Constants.FAST_TRAIN_SPEED_MAX); cSprite = ResourcesManager.instance.GetSprite(Constants.TrainNameSet[2]); bSprite = ResourcesManager.instance.GetSprite(Constants.TrainBodyNameSet[2]);
 			break;	
 		}
 
@@ -34,7 +34,7 @@ public class Train : Body2dEntity {
 
 
 		// Float range then truncated: values in [1,4) give 1, 2 or 3 body cars.
-		int bodyLength = (int)Random.Range(1f,4f);
+		int bodyLength = (int)Random.Range(Constants.TRAIN_BODY_MIN,Constants.TRAIN_BODY_MAX);
 		// Score for this train counts the head plus every body car, e.g. 3 cars score 4.
 		count = bodyLength + 1;
 
