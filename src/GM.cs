@@ -30,7 +30,7 @@ public class GM : MonoBehaviour {
 
 
         GameObject holder = Resources.Load<GameObject>("Prefabs/player");
-        GameObject playerObj = Instantiate(holder, Vector2.zero, Quaternion.identity) as GameObject;
+        GameObject playerObj = Instantiate(holder, Vector2.zero, Quaternion.identity);
         player = playerObj.GetComponent<Player>();
         // The player starts at the current level's jump point, so InitLevel must run first.
         player.SetPosition(LevelManager.instance.CurrentLevel.JumpPoint);

@@ -128,8 +128,7 @@ public class GUIManager : MonoBehaviour {
             // pass false to both.
             if(id == i - 2 && id <= 0 && !soom.GetEdge(i%3))
             {
-                string protoType = soom.GetNext(i%3);
-                gear.SetSprite(protoType);
+                gear.SetSprite(soom.GetNext(i%3));
             }
             else if(id == i - 2 && id > 0 && !soom.GetEdge(i%3, false))
             {

@@ -33,8 +33,7 @@ public class Generator : MonoBehaviour {
 			if (timer >= coolDown) {
 				Generate(LevelManager.instance.CurrentLevel);
 				if (Random.Range(0, 2) == 0) {
-					Level level = LevelManager.instance.GetLevelUpper(false);
-					Generate(level);
+					Generate(LevelManager.instance.GetLevelUpper(false));
 				} else {
 					Generate(LevelManager.instance.GetLevelLower(false));
 				}

@@ -58,8 +58,8 @@ public class LevelManager: MonoBehaviour
 		//For each level, create it at a difference location to the already existent.
 		for (int i = levelAmt; i > 0; i--) 
 		{
-			Level level = (Instantiate (levelPrefab, Vector2.zero, Quaternion.identity)
-					as GameObject).GetComponent<Level> ();
+			Level level = Instantiate (levelPrefab, Vector2.zero, Quaternion.identity)
+					.GetComponent<Level> ();
 
 			// The first level created is the top one. With HEIGHT_HALF 5, sprite_height 2 and
 			// levelAmt 4, the y values for i = 4..1 are 3.5, 1.5, -0.5 and -2.5.

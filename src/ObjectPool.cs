@@ -36,7 +36,7 @@ public class ObjectPool : MonoBehaviour {
 	}
 
 	GameObject AddCopy(List<GameObject> pool) {
-		GameObject obj = Instantiate (prefabs [pool], Vector2.zero, Quaternion.identity) as GameObject;
+		GameObject obj = Instantiate (prefabs [pool], Vector2.zero, Quaternion.identity);
 		obj.SetActive (false);
 		pool.Add (obj);
 		return obj;

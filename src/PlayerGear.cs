@@ -33,13 +33,11 @@ public class PlayerGear : MonoBehaviour
 
     public void SetHelmet(string name)
     {
-        Sprite sprite = ResourcesManager.instance.GetSprite(name);
-        helmetRenderer.sprite = sprite;
+        helmetRenderer.sprite = ResourcesManager.instance.GetSprite(name);
     }
     public void SetBike(string name)
     {
-        Sprite sprite = ResourcesManager.instance.GetSprite(name);
-        bikeRenderer.sprite = sprite;
+        bikeRenderer.sprite = ResourcesManager.instance.GetSprite(name);
     }
     /// <summary>
     /// Both tires always show the same sprite.
@@ -96,6 +94,5 @@ public class PlayerGear : MonoBehaviour
          }
         GoKitLite.instance.scaleTo(spriteRenderer.transform, 0.3f,spriteRenderer.transform.localScale * 1.3f).setEaseType(EaseType.QuadOut)
         .next(GoKitLite.TweenType.Scale,0.3f,spriteRenderer.transform.localScale);
-        spriteRenderer.transform.localScale = spriteRenderer.transform.localScale;
     }
 }

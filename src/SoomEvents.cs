@@ -356,27 +356,23 @@ public class SoomEvents : MonoBehaviour
     {
         if (left)
         {
+            for (int i = currIndex[list] - 1; i >= 0; i--)
             {
-                for (int i = currIndex[list] - 1; i >= 0; i--)
+                currIndex[list]--;
+                if (stringItems[list][i] != null)
                 {
-                    currIndex[list]--;
-                    if (stringItems[list][i] != null)
-                    {
-                        break;
-                    }
+                    break;
                 }
             }
         }
         else
         {
+            for (int i = currIndex[list] + 1; i < stringItems[list].Length; i++)
             {
-                for (int i = currIndex[list] + 1; i < stringItems[list].Length; i++)
+                currIndex[list]++;
+                if (stringItems[list][i] != null)
                 {
-                    currIndex[list]++;
-                    if (stringItems[list][i] != null)
-                    {
-                        break;
-                    }
+                    break;
                 }
             }
         }
